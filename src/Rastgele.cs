@@ -20,9 +20,7 @@ public class Rastgele : MonoBehaviour {
 
         transform.parent = Player.transform;
 
-        // This is a world position, so the object holds that world point after parenting rather
-        // than a fixed offset from the player.
-        transform.position = new Vector3(0, 0.67f, 0);
+        transform.localPosition = new Vector3(0, 0.67f, 0);
 
 
 	}

@@ -1,0 +1,7 @@
+// The Garage scene.
+using UnityEngine;
+
+public static class GarageScene
+{
+    public static void Layout() { }
+}

@@ -1,0 +1,21 @@
+// The menu pieces that the Start, Garage and level scenes share.
+using UnityEngine;
+
+public static class Menus
+{
+    /// <summary>The level menu: its buttons are LoadedLevel's public methods; OneTime starts on.</summary>
+    public static LoadedLevel LevelMenu(string name, Transform parent, string tag = null, bool active = true) =>
+        Build.Make(name, parent, tag, active, ui: true).Add<LoadedLevel>(l => l.OneTime = true);
+
+    /// <summary>A main menu with its pages: after 0.2 s the first page shows and the others hide.</summary>
+    public static MainMenu MainMenu(string name, Transform parent, params GameObject[] pages) =>
+        Build.Make(name, parent, ui: true).Add<MainMenu>(m => m.Pages = pages);
+
+    /// <summary>A panel that closes itself 0.2 s after it starts.</summary>
+    public static GameObject Closing(string name, Transform parent, string tag = null)
+    {
+        var g = Build.Make(name, parent, tag, ui: true);
+        g.Add<Kapat>();
+        return g;
+    }
+}
