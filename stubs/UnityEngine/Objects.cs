@@ -90,6 +90,12 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : class
+        {
+            Check();
+            return components.FindAll(c => c is T).ConvertAll(c => c as T).ToArray();
+        }
+
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(Type type)
