@@ -49,6 +49,12 @@ public class Rewarded : MonoBehaviour
         reklam.OnAdRewarded += new EventHandler<Reward>(OyuncuyuOdullendir);
     }
 
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdClosed -= YeniReklamAl;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= OyuncuyuOdullendir;
+    }
+
     void Update()
     {
 

@@ -228,8 +228,7 @@ public class GarageTests
         Play.Click<LoadedLevel>("Levels", "City");
         Play.Frames(5);
         Assert.Equal("City", Application.loadedLevelName);
-        // What the level menu's Garage button does (the levels are laid out elsewhere).
-        Loading.GameLoading("Garage");
+        Play.Click<LoadedLevel>("Paused/Menu", "Garage");
         for (int i = 0; i < 10 && Application.loadedLevelName != "Garage"; i++) Play.Frames(1);
         ads.name = "First Ads";
         Assert.NotNull(Host.Lookup("Ads"));
@@ -240,6 +239,12 @@ public class GarageTests
         Assert.False(top.reklamDurumu);
         Open("Levels");
         Assert.True(top.reklamDurumu && bottom.reklamDurumu);
+
+        // The first visit's Rewarded is gone: a video on this visit pays once and shows its panel.
+        int money = PlayerPrefs.GetInt("Money");
+        Play.Click<Rewarded>("Rewarded Page", "ReklamGoster");
+        Assert.Equal(money + 1000, PlayerPrefs.GetInt("Money"));
+        Assert.True(Play.Obj("QueryWin").activeSelf);
     }
 
     // Job 19: the preset's keys apply on entry; the controls set and save each setting.
