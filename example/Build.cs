@@ -24,6 +24,9 @@ public static class Build
         return c;
     }
 
+    /// <summary>A UI object with one component, such as a Slider.</summary>
+    public static T Ui<T>(string name, Transform parent) where T : Component => Make(name, parent, ui: true).Add<T>();
+
     public static Text Label(string name, Transform parent, string text = "") =>
         Make(name, parent, ui: true).Add<Text>(t => t.text = text);
 

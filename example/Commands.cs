@@ -166,20 +166,20 @@ public static class Commands
                 Image i => $"Image fillAmount {Value(i.fillAmount)} {On(i)}",
                 Slider s => $"Slider value {Value(s.value)}",
                 Dropdown d => $"Dropdown value {d.value}",
-                MonoBehaviour b => Fields(b),
-                _ => c.GetType().Name
+                Renderer r => $"{r.GetType().Name} color {r.material.color}",
+                _ => Fields(c)
             };
             if (line != null) Console.WriteLine("  " + line);
         }
     }
 
-    // A script's public fields, such as "Loading: Sayfa=Sayfa, Yazi=Yazi".
-    static string Fields(MonoBehaviour b)
+    // A script's or an engine component's public fields, such as "Loading: Sayfa=Sayfa, Yazi=Yazi".
+    static string Fields(Component c)
     {
-        var fields = b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
-            .Where(f => f.DeclaringType.Assembly != typeof(MonoBehaviour).Assembly)
-            .Select(f => f.Name + "=" + Value(f.GetValue(b))).ToList();
-        return b.GetType().Name + (b.enabled ? "" : " (disabled)") + (fields.Count > 0 ? ": " + string.Join(", ", fields) : "");
+        var fields = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
+            .Where(f => f.DeclaringType != typeof(Behaviour) && (!(c is MonoBehaviour) || f.DeclaringType.Assembly != typeof(MonoBehaviour).Assembly))
+            .Select(f => f.Name + "=" + Value(f.GetValue(c))).ToList();
+        return c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : "") + (fields.Count > 0 ? ": " + string.Join(", ", fields) : "");
     }
 
     static string On(Behaviour b) => b.enabled ? "enabled" : "disabled";

@@ -40,17 +40,7 @@ public static class GarageScene
         var header = Build.Label("Header", picker.transform);
         picker.Add<CarSelectedSystem>(c => { c.Database = "Selected Cars"; c.Header = header; c.Cars = cars; c.Features = panels; });
 
-        var settings = settingsPage.Add<Settings>(s =>
-        {
-            s.SliderMusic = Control<Slider>("Music Volume", settingsPage);
-            s.SliderGameSounds = Control<Slider>("Sound Volume", settingsPage);
-            s.SliderCameraDistance = Control<Slider>("Camera Distance", settingsPage);
-            s.DropdownQuality = Control<Dropdown>("Quality", settingsPage);
-            s.DropdownControls = Control<Dropdown>("Controls", settingsPage);
-            s.DropdownResolution = Control<Dropdown>("Resolution", settingsPage);
-            s.DropdownColorCorrection = Control<Dropdown>("Color Correction", settingsPage);
-            s.DropdownTraffic = Control<Dropdown>("Traffic", settingsPage);
-        });
+        var settings = Menus.Settings(settingsPage, settingsPage.transform);
 
         // Its QueryObjects and ReklamGoster buttons ask for a video; the five panels start hidden.
         rewardedPage.Add<Rewarded>(r =>
@@ -119,12 +109,9 @@ public static class GarageScene
         panel.Add<SuspensionSelectedSystem>(s =>
         {
             s.Database = new[] { "UpDown Car " + number, "LeftRight Car " + number };
-            s.Sliders = new[] { Control<Slider>("Height", panel), Control<Slider>("Tilt", panel) };
+            s.Sliders = new[] { Build.Ui<Slider>("Height", panel.transform), Build.Ui<Slider>("Tilt", panel.transform) };
             s.Chassis = chassis;
         });
         return panel;
     }
-
-    static T Control<T>(string name, GameObject parent) where T : Component =>
-        Build.Make(name, parent.transform, ui: true).Add<T>();
 }

@@ -82,8 +82,6 @@ public static class LevelScene
     static ParticleEmitter[] Emitters(string name, Transform car) =>
         new[] { Build.Make(name + " L", car).Add<ParticleEmitter>(), Build.Make(name + " R", car).Add<ParticleEmitter>() };
 
-    static T Control<T>(string name, Transform parent) where T : Component => Build.Make(name, parent, ui: true).Add<T>();
-
     // A camera whose colour correction the settings turn on and off.
     static Camera Lens(GameObject g)
     {
@@ -163,22 +161,11 @@ public static class LevelScene
             c.Kamera = Build.Label("View", canvas);
         });
 
-        features.Add<Settings>(s =>
-        {
-            s.SliderMusic = Control<Slider>("Music Volume", paused);
-            s.SliderCameraDistance = Control<Slider>("Camera Distance", paused);
-            s.SliderGameSounds = Control<Slider>("Sounds Volume", paused);
-            s.DropdownQuality = Control<Dropdown>("Quality", paused);
-            s.DropdownControls = Control<Dropdown>("Controls", paused);
-            s.DropdownResolution = Control<Dropdown>("Resolution", paused);
-            s.DropdownColorCorrection = Control<Dropdown>("Color Correction", paused);
-            s.DropdownTraffic = Control<Dropdown>("Traffic", paused);
-            s.Kameralar = lenses.ToArray();
-        });
+        Menus.Settings(features, paused).Kameralar = lenses.ToArray();
         features.Add<NitroBoost>(n =>
         {
-            n.BoostSlider = Control<Image>("Nitro Gauge", canvas);
-            n.BoostGraphics = Control<Image>("Nitro", canvas).gameObject;
+            n.BoostSlider = Build.Ui<Image>("Nitro Gauge", canvas);
+            n.BoostGraphics = Build.Ui<Image>("Nitro", canvas).gameObject;
             n.MaxSpeed = 30;
             n.EngineTorque = 300;
         });
@@ -186,7 +173,7 @@ public static class LevelScene
         {
             f.Indicator = Sound("Indicator", features.transform);
             f.Indicator.length = 0.5f;
-            f.PhysicsDrowdown = Control<Dropdown>("Physics", paused);
+            f.PhysicsDrowdown = Build.Ui<Dropdown>("Physics", paused);
             f.PhysicsDrowdown.value = 1;
         });
         Build.Make("Indicator Left", canvas, ui: true);
@@ -202,7 +189,7 @@ public static class LevelScene
         });
         var score = Build.Label("Score", canvas);
         score.gameObject.Add<Score>(s => s.ScoreWriting = score);
-        Control<Image>("Fueling", canvas).gameObject.tag = "Fueling";
+        Build.Ui<Image>("Fueling", canvas).gameObject.tag = "Fueling";
 
         var weather = Build.Make("Weather");
         weather.Add<Weather>(w => w.Weathers = new[] { Build.Make("Rain", weather.transform), Build.Make("Snow", weather.transform), Build.Make("Clear", weather.transform) });

@@ -1,5 +1,6 @@
 // The menu pieces that the Start, Garage and level scenes share.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Menus
 {
@@ -18,4 +19,17 @@ public static class Menus
         g.Add<Kapat>();
         return g;
     }
+
+    /// <summary>Settings on holder, with its sliders and dropdowns under parent.</summary>
+    public static Settings Settings(GameObject holder, Transform parent) => holder.Add<Settings>(s =>
+    {
+        s.SliderMusic = Build.Ui<Slider>("Music Volume", parent);
+        s.SliderGameSounds = Build.Ui<Slider>("Sound Volume", parent);
+        s.SliderCameraDistance = Build.Ui<Slider>("Camera Distance", parent);
+        s.DropdownQuality = Build.Ui<Dropdown>("Quality", parent);
+        s.DropdownControls = Build.Ui<Dropdown>("Controls", parent);
+        s.DropdownResolution = Build.Ui<Dropdown>("Resolution", parent);
+        s.DropdownColorCorrection = Build.Ui<Dropdown>("Color Correction", parent);
+        s.DropdownTraffic = Build.Ui<Dropdown>("Traffic", parent);
+    });
 }
