@@ -111,7 +111,7 @@ namespace UnityEngine
 
     public struct WheelHit
     {
-        public float sidewaysSlip, forwardSlip, force;
+        public float sidewaysSlip, force;
         public Vector3 point;
     }
 
@@ -151,8 +151,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
-        public Collider collider;
     }
 
     public static class Physics
@@ -185,7 +183,7 @@ namespace UnityEngine
                 {
                     best = near;
                     found = true;
-                    hit = new RaycastHit { point = origin + d * near, distance = near, collider = c };
+                    hit = new RaycastHit { point = origin + d * near };
                 }
             }
             return found;
