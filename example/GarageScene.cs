@@ -3,7 +3,6 @@
 // menu and the settings and rewarded video pages, the money, the music, the camera and the ads.
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 
 public static class GarageScene
 {
@@ -58,8 +57,7 @@ public static class GarageScene
 
         var rig = Build.Make("Camera Rig");
         var camera = Build.Make("Main Camera", rig.transform);
-        camera.Add<ColorCorrectionCurves>();
-        settings.Kameralar = new[] { camera.Add<Camera>() };
+        settings.Kameralar = new[] { Menus.Lens(camera) };
         rig.Add<AnimScreen>(a => { a.Cam = camera.transform; a.Up = true; a.LeftRight = true; });
 
         Ads.Make();

@@ -4,7 +4,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 
 public static class LevelScene
 {
@@ -82,13 +81,6 @@ public static class LevelScene
     static ParticleEmitter[] Emitters(string name, Transform car) =>
         new[] { Build.Make(name + " L", car).Add<ParticleEmitter>(), Build.Make(name + " R", car).Add<ParticleEmitter>() };
 
-    // A camera whose colour correction the settings turn on and off.
-    static Camera Lens(GameObject g)
-    {
-        g.Add<ColorCorrectionCurves>();
-        return g.Add<Camera>();
-    }
-
     public static void Layout(string level)
     {
         var ground = Build.Make("Ground");
@@ -127,7 +119,7 @@ public static class LevelScene
         for (int i = 0; i < 6; i++)
         {
             views[i] = Build.Make(names[i] + " Camera");
-            if (i < 5) lenses.Add(Lens(views[i]));
+            if (i < 5) lenses.Add(Menus.Lens(views[i]));
         }
         views[1].transform.localPosition = Build.At(0, 40, 0);
         views[1].Add<PlayerTakip>();
@@ -147,7 +139,7 @@ public static class LevelScene
         {
             randomSpots[i] = Build.Make("Random Spot " + i, views[5].transform, active: i == 0);
             randomSpots[i].transform.localPosition = Build.At(i % 2 == 0 ? 3 : -3, 1, i < 2 ? 5 : -5);
-            lenses.Add(Lens(randomSpots[i]));
+            lenses.Add(Menus.Lens(randomSpots[i]));
         }
         views[5].Add<Rastgele>(r => r.Scenes = randomSpots);
         features.Add<Cameras>(c =>

@@ -1,6 +1,7 @@
 // The menu pieces that the Start, Garage and level scenes share.
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 public static class Menus
 {
@@ -32,4 +33,11 @@ public static class Menus
         s.DropdownColorCorrection = Build.Ui<Dropdown>("Color Correction", parent);
         s.DropdownTraffic = Build.Ui<Dropdown>("Traffic", parent);
     });
+
+    /// <summary>A camera whose colour correction the settings turn on and off.</summary>
+    public static Camera Lens(GameObject g)
+    {
+        g.Add<ColorCorrectionCurves>();
+        return g.Add<Camera>();
+    }
 }

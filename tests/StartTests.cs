@@ -78,21 +78,22 @@ public class StartTests
         Play.Start();
         Play.Click<InitialSettings>("InitialSettings", "LowGraphics");
         var screen = Play.Obj("LoadingLevel(Clone)");
-        Assert.True(screen.activeSelf);
-        Play.Frames(1);
-        Assert.Equal("Loading %090", Play.Get<Text>("LoadingLevel(Clone)/Yazi").text);
-        Play.Frames(1);
-        Assert.Equal("Garage", Application.loadedLevelName);
-        Assert.False(screen.activeSelf);
+        LoadsBehindTheScreen(screen, "Garage");
 
         Play.Click<LoadedLevel>("Levels", "Desert");
+        LoadsBehindTheScreen(screen, "Desert");
+        Assert.Same(screen, Play.Obj("LoadingLevel(Clone)"));
+    }
+
+    // The screen shows the load's percentage, lets the scene in, then hides.
+    static void LoadsBehindTheScreen(GameObject screen, string scene)
+    {
         Assert.True(screen.activeSelf);
         Play.Frames(1);
         Assert.Equal("Loading %090", Play.Get<Text>("LoadingLevel(Clone)/Yazi").text);
         Play.Frames(1);
-        Assert.Equal("Desert", Application.loadedLevelName);
+        Assert.Equal(scene, Application.loadedLevelName);
         Assert.False(screen.activeSelf);
-        Assert.Same(screen, Play.Obj("LoadingLevel(Clone)"));
     }
 
     [Fact]
