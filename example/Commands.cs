@@ -67,7 +67,9 @@ public static class Commands
                 });
                 break;
             case "show": Show(Obj(A(1))); break;
-            case "scene": Console.WriteLine(Application.loadedLevelName); break;
+            case "scene":
+                Console.WriteLine($"{Application.loadedLevelName}: time scale {Value(Time.timeScale)}, sound {(AudioListener.pause ? "paused" : "on")}");
+                break;
             case "prefs":
                 foreach (var p in PlayerPrefs.All.OrderBy(p => p.Key, StringComparer.Ordinal)) Console.WriteLine($"{p.Key} = {p.Value}");
                 break;
@@ -156,7 +158,8 @@ public static class Commands
 
     static void Show(GameObject g)
     {
-        Console.WriteLine($"{g.name}: {(g.activeInHierarchy ? "active" : g.activeSelf ? "inactive (parent off)" : "inactive")} at {g.transform.position}");
+        Console.WriteLine($"{g.name}: {(g.activeInHierarchy ? "active" : g.activeSelf ? "inactive (parent off)" : "inactive")} at {g.transform.position}"
+            + $" rotation {g.transform.eulerAngles} scale {g.transform.localScale}");
         foreach (var c in g.GetComponents<Component>())
         {
             string line = c switch
@@ -166,19 +169,24 @@ public static class Commands
                 Image i => $"Image fillAmount {Value(i.fillAmount)} {On(i)}",
                 Slider s => $"Slider value {Value(s.value)}",
                 Dropdown d => $"Dropdown value {d.value}",
-                Renderer r => $"{r.GetType().Name} color {r.material.color}",
+                Renderer r => $"{r.GetType().Name} color {r.material.color} offset {r.material.mainTextureOffset}",
                 _ => Fields(c)
             };
             if (line != null) Console.WriteLine("  " + line);
         }
     }
 
-    // A script's or an engine component's public fields, such as "Loading: Sayfa=Sayfa, Yazi=Yazi".
+    // A script's public fields, such as "Loading: Sayfa=Sayfa, Yazi=Yazi", or an engine component's
+    // public fields and properties, such as "AudioSource: ..., isPlaying=true".
     static string Fields(Component c)
     {
         var fields = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
             .Where(f => f.DeclaringType != typeof(Behaviour) && (!(c is MonoBehaviour) || f.DeclaringType.Assembly != typeof(MonoBehaviour).Assembly))
             .Select(f => f.Name + "=" + Value(f.GetValue(c))).ToList();
+        if (!(c is MonoBehaviour))
+            fields.AddRange(c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(p => p.DeclaringType.IsSubclassOf(typeof(Component)) && p.DeclaringType != typeof(Behaviour) && p.GetIndexParameters().Length == 0)
+                .Select(p => p.Name + "=" + Value(p.GetValue(c))));
         return c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : "") + (fields.Count > 0 ? ": " + string.Join(", ", fields) : "");
     }
 
@@ -192,6 +200,9 @@ public static class Commands
         bool b => b ? "true" : "false",
         float f => f.ToString("0.####", C),
         IList l => l.Count > 4 ? $"[{l.Count}]" : "[" + string.Join(", ", l.Cast<object>().Select(Value)) + "]",
+        // A plain engine value, such as a WheelFrictionCurve, by its public fields.
+        _ when Convert.ToString(v, C) == v.GetType().ToString() =>
+            "{" + string.Join(", ", v.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Value(f.GetValue(v)))) + "}",
         _ => Convert.ToString(v, C)
     };
 }

@@ -28,7 +28,7 @@ public class LevelTests
             PlayerPrefs.SetFloat("LeftRight Car 2", 5);
         });
         Play.Click<LoadedLevel>("Levels", "Valley");
-        Play.Frames(2);
+        Play.Frames(6);
         var car = Car().transform;
         Assert.Equal("Car 2(Clone)", car.name);
         Assert.Equal(Build.At(0, 2, 0), car.position);
@@ -45,6 +45,18 @@ public class LevelTests
         var body = Play.Obj("Vehicle").transform;
         Assert.Equal(Build.At(0, 0.1f, 0), body.localPosition);
         Assert.Equal(5, body.localEulerAngles.x, 3);
+    }
+
+    // A level clicked in the frame of a pick from the first car: the load takes frames, so the
+    // picker has wrapped and saved the pick before the level spawns it.
+    [Fact]
+    public void LevelClickedWithACarPickSpawnsTheWrappedPick()
+    {
+        Play.Garage();
+        Play.Click<CarSelectedSystem>("Car Picker", "SelectedLeft");
+        Play.Click<LoadedLevel>("Levels", "City");
+        Play.Frames(10);
+        Assert.Equal("Car 3(Clone)", Car().name);
     }
 
     [Fact]

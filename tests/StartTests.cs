@@ -1,5 +1,6 @@
 // The Start scene's jobs (1-4 of JOBS.md): first-start presets, the loading screen, the level menu
 // and the menu pages, reached as a player reaches them.
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -30,12 +31,12 @@ public class StartTests
             for (int car = 1; car <= 3; car++) Assert.Equal(0.0015f, PlayerPrefs.GetFloat("UpDown Car " + car));
             Assert.Equal(25, PlayerPrefs.GetInt("Money"));
             Assert.Equal(5, PlayerPrefs.GetInt("InitialSettings"));
-            Play.Frames(3);
+            Play.Frames(5);
             Assert.Equal("Garage", Application.loadedLevelName);
 
             Play.Start(file);
             Assert.Equal("Start", Application.loadedLevelName);
-            Play.Frames(3);
+            Play.Frames(5);
             Assert.Equal("Garage", Application.loadedLevelName);
             Assert.Equal(4, PlayerPrefs.GetInt("Game Quality"));
         }
@@ -68,7 +69,7 @@ public class StartTests
         Assert.Null(GameObject.FindGameObjectWithTag("Loading"));
 
         Play.Start(null, () => PlayerPrefs.SetInt("InitialSettings", 2));
-        Play.Frames(3);
+        Play.Frames(5);
         Assert.Equal("Garage", Application.loadedLevelName);
     }
 
@@ -85,14 +86,18 @@ public class StartTests
         Assert.Same(screen, Play.Obj("LoadingLevel(Clone)"));
     }
 
-    // The screen shows the load's percentage, lets the scene in, then hides.
+    // The screen counts the load's percentage up while the old scene runs on, lets the scene in, then hides.
     static void LoadsBehindTheScreen(GameObject screen, string scene)
     {
         Assert.True(screen.activeSelf);
+        var shown = new List<string>();
+        while (Application.loadedLevelName != scene && shown.Count < 10)
+        {
+            Play.Frames(1);
+            shown.Add(Play.Get<Text>("LoadingLevel(Clone)/Yazi").text);
+        }
+        Assert.Equal(new[] { "Loading %000", "Loading %018", "Loading %036", "Loading %054", "Loading %072" }, shown);
         Play.Frames(1);
-        Assert.Equal("Loading %090", Play.Get<Text>("LoadingLevel(Clone)/Yazi").text);
-        Play.Frames(1);
-        Assert.Equal(scene, Application.loadedLevelName);
         Assert.False(screen.activeSelf);
     }
 
@@ -119,13 +124,13 @@ public class StartTests
         var menu = Play.Get<LoadedLevel>("Levels");
         Play.Click<LoadedLevel>("Levels", "Garage");
         Assert.True(Interstitial.showAd);
-        Play.Frames(3);
+        Play.Frames(5);
         Assert.Equal("Garage", Application.loadedLevelName);
         Assert.True(menu == null);
 
         menu = Play.Get<LoadedLevel>("Levels");
         Play.Click<LoadedLevel>("Levels", "RestartGame");
-        Play.Frames(3);
+        Play.Frames(5);
         Assert.Equal("Garage", Application.loadedLevelName);
         Assert.True(menu == null);
 
@@ -138,7 +143,7 @@ public class StartTests
     public void MenuOpensOnItsFirstPageAndPanelsCloseAfterAFifthOfASecond()
     {
         Play.Start(null, () => PlayerPrefs.SetInt("InitialSettings", 5));
-        Play.Frames(2);
+        Play.Frames(5);
         Assert.Equal("Garage", Application.loadedLevelName);
         // Whatever the pages show at first, the menu sets them only after 0.2 s.
         Play.Obj("Main Page").SetActive(false);

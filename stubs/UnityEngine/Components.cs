@@ -69,6 +69,16 @@ namespace UnityEngine
         }
 
         public bool IsPlaying(string name) => this[name]?.playing == true;
+
+        /// <summary>The clip that plays now, with its time; null when none plays.</summary>
+        public AnimationState playing
+        {
+            get
+            {
+                foreach (var c in clips) if (this[c].playing) return this[c];
+                return null;
+            }
+        }
     }
 
     public class Material

@@ -31,11 +31,21 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
+        /// <summary>The frames a load takes before its scene may activate; the old scene runs on meanwhile.</summary>
+        const int Frames = 5;
         internal string sceneName;
+        int frames;
         public bool allowSceneActivation = true;
         public bool isDone { get; internal set; }
-        /// <summary>Stands at 0.9 until the scene is activated, as in Unity.</summary>
-        public float progress => isDone ? 1f : 0.9f;
+        /// <summary>Climbs to 0.9 over the load's frames and stands there until the scene is activated, as in Unity.</summary>
+        public float progress => isDone ? 1f : 0.9f * frames / Frames;
+
+        /// <summary>One frame of loading; true once the scene is loaded and allowed to activate.</summary>
+        internal bool Advance()
+        {
+            if (frames < Frames) frames++;
+            return frames == Frames && allowSceneActivation;
+        }
     }
 
     public static class Time
