@@ -185,7 +185,7 @@ public static class Commands
             .Select(f => f.Name + "=" + Value(f.GetValue(c))).ToList();
         if (!(c is MonoBehaviour))
             fields.AddRange(c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.DeclaringType.IsSubclassOf(typeof(Component)) && p.DeclaringType != typeof(Behaviour) && p.GetIndexParameters().Length == 0)
+                .Where(p => p.DeclaringType.IsSubclassOf(typeof(Component)) && p.GetIndexParameters().Length == 0)
                 .Select(p => p.Name + "=" + Value(p.GetValue(c))));
         return c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : "") + (fields.Count > 0 ? ": " + string.Join(", ", fields) : "");
     }
