@@ -24,14 +24,14 @@ public class Action : MonoBehaviour {
 			Kamera++;
 			float a = Random.Range (0, 20);
 			GetComponent<Camera> ().transform.position = new Vector3 (Scenes [Kamera].transform.position.x, Scenes [Kamera].transform.position.y, Scenes [Kamera].transform.position.z);
-			GetComponent<Camera> ().transform.eulerAngles = new Vector3 (Scenes [Kamera].transform.rotation.x + a ,Scenes [Kamera].transform.rotation.y + a, Scenes [Kamera].transform.rotation.z + a);
+			GetComponent<Camera> ().transform.eulerAngles = new Vector3 (Scenes [Kamera].transform.eulerAngles.x + a ,Scenes [Kamera].transform.eulerAngles.y + a, Scenes [Kamera].transform.eulerAngles.z + a);
 		} 
 		//çabuk
 		else if (Uzaklik > 80 && Player.GetComponent<CarPhysics> ().Mph > 120) {
 			Kamera++;
 			float a = Random.Range (0, 20);
 			GetComponent<Camera> ().transform.position = new Vector3 (Scenes [Kamera].transform.position.x, Scenes [Kamera].transform.position.y, Scenes [Kamera].transform.position.z);
-			GetComponent<Camera> ().transform.eulerAngles = new Vector3 (Scenes [Kamera].transform.rotation.x + a, Scenes [Kamera].transform.rotation.y + a, Scenes [Kamera].transform.rotation.z + a);
+			GetComponent<Camera> ().transform.eulerAngles = new Vector3 (Scenes [Kamera].transform.eulerAngles.x + a, Scenes [Kamera].transform.eulerAngles.y + a, Scenes [Kamera].transform.eulerAngles.z + a);
 		}	
 		if (Kamera >= Bitis) {
 			Kamera = 0;

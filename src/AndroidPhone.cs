@@ -64,7 +64,7 @@ public class AndroidPhone : MonoBehaviour {
         }
         else
         {
-            ButtonUI.SetActive(false); SteeringUI.SetActive(false); AutomaticUI.SetActive(false);
+            ButtonUI.SetActive(false); SteeringUI.SetActive(false); AutomaticUI.SetActive(false); AccelerometerUI.SetActive(false);
         }
     }
 

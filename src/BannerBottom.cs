@@ -58,6 +58,7 @@ public class BannerBottom : MonoBehaviour
 
         else if (this != Obje)
         {
+            reklamObjesi.Destroy();
             Destroy(gameObject);
         }
     }

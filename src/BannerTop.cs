@@ -57,6 +57,7 @@ public class BannerTop : MonoBehaviour
 
         else if (this != Obje)
         {
+            reklamObjesi.Destroy();
             Destroy(gameObject);
         }
     }

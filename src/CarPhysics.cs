@@ -257,7 +257,7 @@ public class CarPhysics : MonoBehaviour
 	{
 		WheelColliderFL.steerAngle = SteerAngle * Horizontal;
 		WheelColliderFR.steerAngle = SteerAngle * Horizontal;
-		SteeringWheel.GetComponent<Transform>().localRotation = Quaternion.Euler(SteeringWheel.GetComponent<Transform>().localRotation.x, SteeringWheel.GetComponent<Transform>().localRotation.y, -Horizontal * 70f);
+		SteeringWheel.GetComponent<Transform>().localRotation = Quaternion.Euler(SteeringWheel.GetComponent<Transform>().localEulerAngles.x, SteeringWheel.GetComponent<Transform>().localEulerAngles.y, -Horizontal * 70f);
 		if (Mph < 40f)
 		{
 			SteerAngle += Time.deltaTime * 4f;
@@ -433,7 +433,7 @@ public class CarPhysics : MonoBehaviour
 	private void GearsSetting()
 	{
 		CurrentGear = 0;
-		while (CurrentGear < GearRatio.Length)
+		while (CurrentGear < GearRatio.Length - 1)
 		{
 			if (GearRatio[CurrentGear] > Mph)
 			{

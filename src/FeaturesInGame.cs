@@ -107,7 +107,7 @@ public class FeaturesInGame : MonoBehaviour {
     {
 		if(ResetTime < Time.time)
 		{
-            if (Oyuncu.transform.eulerAngles.z < -5 || Oyuncu.transform.eulerAngles.z > 5)
+            if (Oyuncu.transform.eulerAngles.z > 5 && Oyuncu.transform.eulerAngles.z < 355)
             {
                 Oyuncu.transform.rotation = Quaternion.identity;
             }

@@ -76,7 +76,7 @@ public class Showing : MonoBehaviour {
                     }
                 }
 
-                else if (Application.loadedLevelName != "Garage" || Application.loadedLevelName != "Start")
+                else if (Application.loadedLevelName != "Garage" && Application.loadedLevelName != "Start")
                 {
                     if (Fueling == null)
                     {
@@ -223,6 +223,13 @@ public class Showing : MonoBehaviour {
 
             else
             {
+                // Offline mid-break no ad can show, so the break ends as Exit would; Second stays,
+                // and the break goes on when the connection is back.
+                if (Advertisement.activeSelf)
+                {
+                    Close();
+                }
+
                 FuelingOver.enabled = false;
                 Advertisement.SetActive(false);
             }

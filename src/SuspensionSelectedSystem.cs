@@ -37,6 +37,7 @@ public class SuspensionSelectedSystem : MonoBehaviour {
         {
             PlayerPrefs.SetFloat(Database[0], 0.0015f);
             PlayerPrefs.SetFloat(Database[1], 0);
+            this.Start();
         }
         else
         {

@@ -235,6 +235,7 @@ public class GarageTests
         Play.Frames(1);
         Assert.Null(Host.Lookup("Ads"));
         Assert.True(ads != null);
+        Assert.Equal(2, GoogleMobileAds.Api.BannerView.Loaded);
         Play.Seconds(0.5f);
         Assert.False(top.reklamDurumu);
         Open("Levels");

@@ -121,6 +121,11 @@ public class LevelTests
         Assert.Equal(1.5f, car.Engine.pitch, 3);
         Assert.Equal(0.8f, car.Engine.volume, 3);
         Assert.Equal(0.25f, car.Speed.volume, 3);
+        // Above the last ratio the car stays in its top gear.
+        car.GetComponent<Rigidbody>().velocity = car.transform.forward * (200 / 2.6f);
+        Play.Frames(3);
+        Assert.Equal(5, car.CurrentGear);
+        Assert.Equal(2.25f, car.Engine.pitch, 3);
         Host.Axis("Vertical", 0);
         car.GetComponent<Rigidbody>().velocity = Vector3.zero;
         Play.Frames(3);
@@ -587,6 +592,18 @@ public class LevelTests
         Assert.False(AudioListener.pause || ads.Advertisement.activeSelf || ads.Exit.activeSelf || ads.FuelingOver.enabled);
         Assert.True(On("Canvas"));
         Assert.Equal(1f, Play.Get<Image>("Fueling").fillAmount);
+
+        // The connection drops mid-break: the break ends, and goes on when it is back.
+        ads.Second = 3;
+        Play.Frames(1);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Play.Frames(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(AudioListener.pause || ads.Advertisement.activeSelf);
+        Assert.True(On("Canvas"));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Play.Frames(2);
+        Assert.Equal(0.01f, Time.timeScale);
     }
 
     [Fact]

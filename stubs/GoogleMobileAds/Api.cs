@@ -1,7 +1,8 @@
 // Stand-in for the Google Mobile Ads plug-in's API (GoogleMobileAds.Api), which can't run here: no
-// ad is served. A load makes an ad ready; Show plays a ready interstitial or video, and a video
-// rewards, then closes. Each banner turning visible or hidden and each ad shown prints one line,
-// so that a player of the console sees the ads.
+// ad is served. A load makes an ad ready, and a banner is held from its load to its Destroy; Show
+// plays a ready interstitial or video, and a video rewards, then closes. Each banner turning
+// visible or hidden and each ad shown prints one line, so that a player of the console sees the
+// ads.
 using System;
 using UnityEngine;
 
@@ -40,12 +41,28 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
+        /// <summary>How many banners the native side holds: loaded and not destroyed.</summary>
+        public static int Loaded { get; private set; }
+
+        static BannerView() => Host.Resetting += () => Loaded = 0;
+
         readonly AdPosition position;
-        bool visible;
+        bool visible, loaded;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.position = position; }
 
-        public void LoadAd(AdRequest request) { }
+        public void LoadAd(AdRequest request)
+        {
+            if (!loaded) Loaded++;
+            loaded = true;
+        }
+
+        public void Destroy()
+        {
+            Hide();
+            if (loaded) Loaded--;
+            loaded = false;
+        }
 
         public void Show()
         {
