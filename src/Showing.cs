@@ -224,8 +224,9 @@ public class Showing : MonoBehaviour {
             else
             {
                 // Offline mid-break no ad can show, so the break ends as Exit would; Second stays,
-                // and the break goes on when the connection is back.
-                if (Advertisement.activeSelf)
+                // and the break goes on when the connection is back. The Garage and Start have no
+                // level Canvas, so there the panel is only hidden.
+                if (Advertisement.activeSelf && Canvas != null)
                 {
                     Close();
                 }

@@ -604,6 +604,13 @@ public class LevelTests
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Play.Frames(2);
         Assert.Equal(0.01f, Time.timeScale);
+
+        // Left mid-break by the level menu's Garage button: the Garage hides the ad panel.
+        Play.Obj("Paused").SetActive(true);
+        Play.Click<LoadedLevel>("Menu", "Garage");
+        Play.Frames(10);
+        Assert.Equal("Garage", Application.loadedLevelName);
+        Assert.False(AudioListener.pause || ads.Advertisement.activeSelf);
     }
 
     [Fact]
