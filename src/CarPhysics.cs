@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class CarPhysics : MonoBehaviour
@@ -130,13 +129,13 @@ public class CarPhysics : MonoBehaviour
 	{
 		Rigidbody = GetComponent<Rigidbody>();
 		Rigidbody.maxAngularVelocity = 5f;
-		Rigidbody.centerOfMass = new Vector3(COM.localPosition.x * base.transform.localScale.x, COM.localPosition.y * base.transform.localScale.y, COM.localPosition.z * base.transform.localScale.z);
+		Rigidbody.centerOfMass = new Vector3(COM.localPosition.x * transform.localScale.x, COM.localPosition.y * transform.localScale.y, COM.localPosition.z * transform.localScale.z);
 	}
 
 	private void Update()
 	{
-		Vector3 vector = gameObject.transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
-		PositionZ = Mathf.Clamp(vector.z, -1f, 1f);
+		Vector3 localVelocity = gameObject.transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
+		PositionZ = Mathf.Clamp(localVelocity.z, -1f, 1f);
 		Mph = GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
 		Kmh = GetComponent<Rigidbody>().velocity.magnitude * 3.9f;
 		Speed.GetComponent<AudioSource>().volume = Mathf.LerpAngle(0f, 0.5f, Mph / 150f);
@@ -186,15 +185,13 @@ public class CarPhysics : MonoBehaviour
 		}
 		if (Android.AndroidControl)
 		{
-			bool handBrake = Android.HandBrake;
-			bool brake = Android.Brake;
-			if (handBrake)
+			if (Android.HandBrake)
 			{
 				Brake = true;
 				Smoke = true;
 				BrakeLight = true;
 			}
-			else if (brake && Mph > 0f && PositionZ > 0f)
+			else if (Android.Brake && Mph > 0f && PositionZ > 0f)
 			{
 				Brake = true;
 				BrakeLight = true;
@@ -359,23 +356,23 @@ public class CarPhysics : MonoBehaviour
 		}
 		else
 		{
-			for (int j = 0; j < NormalExhaustGas.Length; j++)
+			for (int i = 0; i < NormalExhaustGas.Length; i++)
 			{
-				NormalExhaustGas[j].emit = false;
+				NormalExhaustGas[i].emit = false;
 			}
 		}
 		if (Mph < 10f && Vertical > 0.1f)
 		{
-			for (int k = 0; k < HeavyExhaustGas.Length; k++)
+			for (int i = 0; i < HeavyExhaustGas.Length; i++)
 			{
-				HeavyExhaustGas[k].emit = true;
+				HeavyExhaustGas[i].emit = true;
 			}
 		}
 		else
 		{
-			for (int l = 0; l < HeavyExhaustGas.Length; l++)
+			for (int i = 0; i < HeavyExhaustGas.Length; i++)
 			{
-				HeavyExhaustGas[l].emit = false;
+				HeavyExhaustGas[i].emit = false;
 			}
 		}
 	}
@@ -441,28 +438,27 @@ public class CarPhysics : MonoBehaviour
 			}
 			CurrentGear++;
 		}
-		float num = 0f;
-		float num2 = 0f;
+		float gearBottom = 0f;
+		float gearTop = 0f;
 		if (CurrentGear == 0)
 		{
-			num = 0f;
-			num2 = GearRatio[CurrentGear];
+			gearBottom = 0f;
+			gearTop = GearRatio[CurrentGear];
 		}
 		else
 		{
-			num = GearRatio[CurrentGear - 1];
-			num2 = GearRatio[CurrentGear];
+			gearBottom = GearRatio[CurrentGear - 1];
+			gearTop = GearRatio[CurrentGear];
 		}
-		num2 = GearRatio[CurrentGear];
-		float num3 = (Mph - num) / (num2 - num) + 1f;
-		Engine.GetComponent<AudioSource>().pitch = num3;
+		gearTop = GearRatio[CurrentGear];
+		float pitch = (Mph - gearBottom) / (gearTop - gearBottom) + 1f;
+		Engine.GetComponent<AudioSource>().pitch = pitch;
 	}
 
 	private void SimulatorSettings()
 	{
 		WheelHit wheelHit;
-		WheelFrictionCurve wheelFrictionCurve;
-		wheelFrictionCurve = new WheelFrictionCurve();
+		WheelFrictionCurve wheelFrictionCurve = new WheelFrictionCurve();
 		WheelColliderRR.GetGroundHit(out wheelHit);
 		if (Physics == 0)
 		{
@@ -795,51 +791,51 @@ public class CarPhysics : MonoBehaviour
 
 	private void AntiRollBars()
 	{
-		WheelHit wheelHit;
-		float num = 1f;
-		float num2 = 1f;
-		bool groundHit = WheelColliderFL.GetGroundHit(out wheelHit);
-		if (groundHit)
+		WheelHit frontHit;
+		float travelFL = 1f;
+		float travelFR = 1f;
+		bool groundedFL = WheelColliderFL.GetGroundHit(out frontHit);
+		if (groundedFL)
 		{
-			num = (0f - WheelColliderFL.transform.InverseTransformPoint(wheelHit.point).y - WheelColliderFL.radius) / WheelColliderFL.suspensionDistance;
+			travelFL = (-WheelColliderFL.transform.InverseTransformPoint(frontHit.point).y - WheelColliderFL.radius) / WheelColliderFL.suspensionDistance;
 		}
-		bool groundHit2 = WheelColliderFR.GetGroundHit(out wheelHit);
-		if (groundHit2)
+		bool groundedFR = WheelColliderFR.GetGroundHit(out frontHit);
+		if (groundedFR)
 		{
-			num2 = (0f - WheelColliderFR.transform.InverseTransformPoint(wheelHit.point).y - WheelColliderFR.radius) / WheelColliderFR.suspensionDistance;
+			travelFR = (-WheelColliderFR.transform.InverseTransformPoint(frontHit.point).y - WheelColliderFR.radius) / WheelColliderFR.suspensionDistance;
 		}
-		float num3 = (num - num2) * AntiRoll;
-		if (groundHit)
+		float frontAntiRollForce = (travelFL - travelFR) * AntiRoll;
+		if (groundedFL)
 		{
-			Rigidbody.AddForceAtPosition(WheelColliderFL.transform.up * (0f - num3), WheelColliderFL.transform.position);
+			Rigidbody.AddForceAtPosition(WheelColliderFL.transform.up * -frontAntiRollForce, WheelColliderFL.transform.position);
 		}
-		if (groundHit2)
+		if (groundedFR)
 		{
-			Rigidbody.AddForceAtPosition(WheelColliderFR.transform.up * num3, WheelColliderFR.transform.position);
+			Rigidbody.AddForceAtPosition(WheelColliderFR.transform.up * frontAntiRollForce, WheelColliderFR.transform.position);
 		}
-		WheelHit wheelHit2;
-		float num4 = 1f;
-		float num5 = 1f;
-		bool groundHit3 = WheelColliderRL.GetGroundHit(out wheelHit2);
-		if (groundHit3)
+		WheelHit rearHit;
+		float travelRL = 1f;
+		float travelRR = 1f;
+		bool groundedRL = WheelColliderRL.GetGroundHit(out rearHit);
+		if (groundedRL)
 		{
-			num4 = (0f - WheelColliderRL.transform.InverseTransformPoint(wheelHit2.point).y - WheelColliderRL.radius) / WheelColliderRL.suspensionDistance;
+			travelRL = (-WheelColliderRL.transform.InverseTransformPoint(rearHit.point).y - WheelColliderRL.radius) / WheelColliderRL.suspensionDistance;
 		}
-		bool groundHit4 = WheelColliderRR.GetGroundHit(out wheelHit2);
-		if (groundHit4)
+		bool groundedRR = WheelColliderRR.GetGroundHit(out rearHit);
+		if (groundedRR)
 		{
-			num5 = (0f - WheelColliderRR.transform.InverseTransformPoint(wheelHit2.point).y - WheelColliderRR.radius) / WheelColliderRR.suspensionDistance;
+			travelRR = (-WheelColliderRR.transform.InverseTransformPoint(rearHit.point).y - WheelColliderRR.radius) / WheelColliderRR.suspensionDistance;
 		}
-		float num6 = (num4 - num5) * AntiRoll;
-		if (groundHit3)
+		float rearAntiRollForce = (travelRL - travelRR) * AntiRoll;
+		if (groundedRL)
 		{
-			Rigidbody.AddForceAtPosition(WheelColliderRL.transform.up * (0f - num6), WheelColliderRL.transform.position);
+			Rigidbody.AddForceAtPosition(WheelColliderRL.transform.up * -rearAntiRollForce, WheelColliderRL.transform.position);
 		}
-		if (groundHit4)
+		if (groundedRR)
 		{
-			Rigidbody.AddForceAtPosition(WheelColliderRR.transform.up * num6, WheelColliderRR.transform.position);
+			Rigidbody.AddForceAtPosition(WheelColliderRR.transform.up * rearAntiRollForce, WheelColliderRR.transform.position);
 		}
-		if (groundHit4 && groundHit3)
+		if (groundedRR && groundedRL)
 		{
 			Rigidbody.AddRelativeTorque(Vector3.up * Horizontal * 5000f);
 		}
@@ -847,51 +843,51 @@ public class CarPhysics : MonoBehaviour
 
 	private void ChassisSetting()
 	{
-		verticalLean = (0f - Vertical) * 1f;
+		verticalLean = -Vertical;
 		WheelHit wheelHit;
 		WheelColliderRR.GetGroundHit(out wheelHit);
-		float num = Mathf.Clamp(wheelHit.sidewaysSlip, -1f, 1f);
-		if (num > 0f)
+		float slipSide = Mathf.Clamp(wheelHit.sidewaysSlip, -1f, 1f);
+		if (slipSide > 0f)
 		{
-			num = 1f;
+			slipSide = 1f;
 		}
 		else
 		{
-			num = -1f;
+			slipSide = -1f;
 		}
-		horizontalLean = Mathf.Clamp(Mathf.Lerp(horizontalLean, Mathf.Abs(base.transform.InverseTransformDirection(Rigidbody.angularVelocity).y) * (0f - num) * chassisHorizontalLean, Time.deltaTime * 3f), -3f, 3f);
+		horizontalLean = Mathf.Clamp(Mathf.Lerp(horizontalLean, Mathf.Abs(transform.InverseTransformDirection(Rigidbody.angularVelocity).y) * -slipSide * chassisHorizontalLean, Time.deltaTime * 3f), -3f, 3f);
 		Quaternion localRotation = Quaternion.Euler(verticalLean, chassis.transform.localRotation.y + Rigidbody.angularVelocity.z, horizontalLean);
 		chassis.transform.localRotation = localRotation;
-		Rigidbody.centerOfMass = new Vector3(COM.localPosition.x * base.transform.localScale.x, COM.localPosition.y * base.transform.localScale.y, COM.localPosition.z * base.transform.localScale.z);
+		Rigidbody.centerOfMass = new Vector3(COM.localPosition.x * transform.localScale.x, COM.localPosition.y * transform.localScale.y, COM.localPosition.z * transform.localScale.z);
 	}
 
 	public void WheelCamberSetting()
 	{
 		WheelHit wheelHit;
 		WheelColliderFL.GetGroundHit(out wheelHit);
-		float num = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
+		float camberFL = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
 		WheelColliderFR.GetGroundHit(out wheelHit);
-		float num2 = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
+		float camberFR = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
 		WheelColliderRL.GetGroundHit(out wheelHit);
-		float num3 = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
+		float camberRL = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
 		WheelColliderRR.GetGroundHit(out wheelHit);
-		float num4 = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
-		WheelColliderFL.transform.localEulerAngles = new Vector3(WheelColliderFL.transform.localEulerAngles.x, WheelColliderFL.transform.localEulerAngles.y, 0f - num);
-		WheelColliderFR.transform.localEulerAngles = new Vector3(WheelColliderFR.transform.localEulerAngles.x, WheelColliderFR.transform.localEulerAngles.y, num2);
-		WheelColliderRL.transform.localEulerAngles = new Vector3(WheelColliderRL.transform.localEulerAngles.x, WheelColliderRL.transform.localEulerAngles.y, 0f - num3);
-		WheelColliderRR.transform.localEulerAngles = new Vector3(WheelColliderRR.transform.localEulerAngles.x, WheelColliderRR.transform.localEulerAngles.y, num4);
+		float camberRR = Mathf.Lerp(-1f, 1f, wheelHit.force / 8000f);
+		WheelColliderFL.transform.localEulerAngles = new Vector3(WheelColliderFL.transform.localEulerAngles.x, WheelColliderFL.transform.localEulerAngles.y, -camberFL);
+		WheelColliderFR.transform.localEulerAngles = new Vector3(WheelColliderFR.transform.localEulerAngles.x, WheelColliderFR.transform.localEulerAngles.y, camberFR);
+		WheelColliderRL.transform.localEulerAngles = new Vector3(WheelColliderRL.transform.localEulerAngles.x, WheelColliderRL.transform.localEulerAngles.y, -camberRL);
+		WheelColliderRR.transform.localEulerAngles = new Vector3(WheelColliderRR.transform.localEulerAngles.x, WheelColliderRR.transform.localEulerAngles.y, camberRR);
 	}
 
 	private void OnCollisionEnter(Collision Other)
 	{
-		if (!(Other.transform == base.transform) && Other.contacts.Length > 0)
+		if (Other.transform != transform && Other.contacts.Length > 0)
 		{
 			for (int i = 0; i < Other.contacts.Length; i++)
 			{
 				if (Other.relativeVelocity.magnitude > 2.5f)
 				{
 					Crash.GetComponent<AudioSource>().Play();
-					UnityEngine.Object.Instantiate(Sparklet, Other.contacts[i].point, Quaternion.identity);
+					Instantiate(Sparklet, Other.contacts[i].point, Quaternion.identity);
 				}
 			}
 		}
