@@ -35,7 +35,7 @@ public class DashboardDisplay : MonoBehaviour
         MphUIText.text = Player.Mph.ToString("000");
 
         // One degree clockwise per km/h, so 100 km/h gives −100 on Z.
-        KMHNeedle.transform.eulerAngles = new Vector3(KMHNeedle.transform.eulerAngles.x, KMHNeedle.transform.eulerAngles.y, -Player.Kmh * 1f);
+        KMHNeedle.transform.eulerAngles = new Vector3(KMHNeedle.transform.eulerAngles.x, KMHNeedle.transform.eulerAngles.y, -Player.Kmh);
 
         // The needle follows engine audio pitch: pitch 1 gives −90 − 290 = −380 degrees.
         RPMNeedle.transform.eulerAngles = new Vector3(RPMNeedle.transform.eulerAngles.x, RPMNeedle.transform.eulerAngles.y, -90f - Player.Engine.GetComponent<AudioSource>().pitch * 290f);

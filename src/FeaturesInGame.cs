@@ -61,7 +61,7 @@ public class FeaturesInGame : MonoBehaviour {
 	
 	void SinyalFonksiyon () 
 	{	
-		Zaman -= Time.deltaTime * 1;
+		Zaman -= Time.deltaTime;
 		if(Zaman < 0)
 		{
 			if(Sol)

@@ -35,8 +35,8 @@ public class HoodSelectedSystem : MonoBehaviour
 	{
 		for (int i = 0; i < Hoods.Length; i++)
 		{
-			Hoods[i].SetActive(value: false);
-			Hoods[HoodNumber].SetActive(value: true);
+			Hoods[i].SetActive(false);
+			Hoods[HoodNumber].SetActive(true);
 		}
 	}
 

@@ -35,8 +35,8 @@ public class SpoilerSelectedSystem : MonoBehaviour
 	{
 		for (int i = 0; i < Spoilers.Length; i++)
 		{
-			Spoilers[i].SetActive(value: false);
-			Spoilers[SpoilerNumber].SetActive(value: true);
+			Spoilers[i].SetActive(false);
+			Spoilers[SpoilerNumber].SetActive(true);
 		}
 	}
 

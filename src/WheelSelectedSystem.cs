@@ -35,8 +35,8 @@ public class WheelSelectedSystem : MonoBehaviour
 	{
 		for (int i = 0; i < Wheels.Length; i++)
 		{
-			Wheels[i].SetActive(value: false);
-			Wheels[WheelNumber].SetActive(value: true);
+			Wheels[i].SetActive(false);
+			Wheels[WheelNumber].SetActive(true);
 		}
 	}
 
