@@ -24,21 +24,21 @@ public class Dummy : MonoBehaviour {
 
         for (int i = 0; i < Red.Length; i++)
         {
-            GameObject Kirmizi = transform.GetChild(0).gameObject;
-            Redi[i] = Kirmizi.transform.GetChild(i).gameObject;
+            GameObject Lights = transform.GetChild(0).gameObject;
+            Redi[i] = Lights.transform.GetChild(i).gameObject;
             Red[i] = Redi[i].transform.GetChild(0);
 
         }
         for (int i = 0; i < Yellow.Length; i++)
         {
-            GameObject Kirmizi = transform.GetChild(0).gameObject;
-            Yellowi[i] = Kirmizi.transform.GetChild(i).gameObject;
+            GameObject Lights = transform.GetChild(0).gameObject;
+            Yellowi[i] = Lights.transform.GetChild(i).gameObject;
             Yellow[i] = Yellowi[i].transform.GetChild(1);
         }
         for (int i = 0; i < Green.Length; i++)
         {
-            GameObject Kirmizi = transform.GetChild(0).gameObject;
-            Greeni[i] = Kirmizi.transform.GetChild(i).gameObject;
+            GameObject Lights = transform.GetChild(0).gameObject;
+            Greeni[i] = Lights.transform.GetChild(i).gameObject;
             Green[i] = Greeni[i].transform.GetChild(2);
         }
     }
