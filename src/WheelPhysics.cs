@@ -11,7 +11,7 @@ public class WheelPhysics : MonoBehaviour {
 	public WheelCollider WheelCollider;
 	public GameObject Car;
 	
-	private float SteerAngle;
+	private float SteerFactor;
 	private float Mph;
 	private float RotationValue;
 	private Vector3 Center;
@@ -21,15 +21,15 @@ public class WheelPhysics : MonoBehaviour {
 		//Speed Limit Steer Angle
 		Mph = Car.GetComponent<Rigidbody>().velocity.magnitude * 2.6F;//Speed
 		if(Mph>40){
-			SteerAngle=SteerAngle+Time.deltaTime * 3;
-			if(SteerAngle>3){
-				SteerAngle=3;
+			SteerFactor=SteerFactor+Time.deltaTime * 3;
+			if(SteerFactor>3){
+				SteerFactor=3;
 			}
 		}
 		else{
-			SteerAngle=SteerAngle-Time.deltaTime * 3;
-			if(SteerAngle<1){
-				SteerAngle=1;
+			SteerFactor=SteerFactor-Time.deltaTime * 3;
+			if(SteerFactor<1){
+				SteerFactor=1;
 			}
 		}
 	}
@@ -47,7 +47,7 @@ public class WheelPhysics : MonoBehaviour {
 	}
 
 	void Alignment (){
-		transform.rotation = WheelCollider.transform.rotation * Quaternion.Euler(RotationValue, WheelCollider.steerAngle*SteerAngle, 0);
+		transform.rotation = WheelCollider.transform.rotation * Quaternion.Euler(RotationValue, WheelCollider.steerAngle*SteerFactor, 0);
 		// Multiplying rpm by 6 gives degrees per second, since one turn per minute is 360 degrees
 		// over 60 seconds.
 		RotationValue+= WheelCollider.rpm * 6 * Time.deltaTime;
