@@ -1,4 +1,4 @@
-// The Garage's jobs (5-20), reached from a saved start that InitialSettings sends to the Garage,
+// The Garage, reached from a saved start that InitialSettings sends to the Garage,
 // or from the first start's presets.
 using System;
 using System.IO;
@@ -10,7 +10,7 @@ using Xunit;
 
 public class GarageTests
 {
-    // Job 5: the picker steps around the three cars, shows only the pick and its panel, saves it.
+    // The picker steps around the three cars, shows only the pick and its panel, saves it.
     [Fact]
     public void CarPickerStepsAroundTheCarsWithWrap()
     {
@@ -22,7 +22,7 @@ public class GarageTests
         Step("SelectedRight", "Coupe");
     }
 
-    // Job 6: each button opens its page and closes the others; the same button again closes it.
+    // Each button opens its page and closes the others; the same button again closes it.
     [Fact]
     public void ModificationPagesOpenOneAtATime()
     {
@@ -40,7 +40,7 @@ public class GarageTests
         Assert.True(Page(0).activeSelf);
     }
 
-    // Jobs 7, 10 and 13: SelectedColor paints and saves, the locked preview paints without saving,
+    // SelectedColor paints and saves, the locked preview paints without saving,
     // the key steps on and wraps 6 to 0; neon and glass swap paint's first and last colours, and
     // neon's first is transparent.
     [Theory]
@@ -67,7 +67,7 @@ public class GarageTests
         Assert.Equal(0, PlayerPrefs.GetInt(saved));
     }
 
-    // Jobs 8, 9, 11 and 12: the saved item shows at start; Selected(n) shows item n only and saves
+    // The saved item shows at start; Selected(n) shows item n only and saves
     // it, the locked preview shows without saving, the key steps on and wraps 6 to 0.
     [Theory]
     [InlineData("Wheel", "Wheels", KeyCode.P)]
@@ -94,7 +94,7 @@ public class GarageTests
         Assert.Equal(0, PlayerPrefs.GetInt(saved));
     }
 
-    // Job 14: after the first start's preset, each car's sliders start at its seeded height; the
+    // After the first start's preset, each car's sliders start at its seeded height; the
     // picked car's sliders save its own keys and pose its chassis, and leave the others' keys.
     [Fact]
     public void SuspensionSlidersSaveAndPoseTheirOwnCar()
@@ -118,7 +118,7 @@ public class GarageTests
         Assert.Equal(0f, PlayerPrefs.GetFloat("LeftRight Car 1"));
     }
 
-    // Job 15: a cancelled purchase buys nothing; a covered one hides the lock, saves the unlock,
+    // A cancelled purchase buys nothing; a covered one hides the lock, saves the unlock,
     // takes the price, fits the item and plays the success sound; one that Money doesn't cover
     // plays the fail sound and buys nothing; the unlock is still there on the next start.
     [Fact]
@@ -161,7 +161,7 @@ public class GarageTests
         File.Delete(file);
     }
 
-    // Job 16: the first start's 25 shows as "25$".
+    // The first start's 25 shows as "25$".
     [Fact]
     public void MoneyShowsTheSavedAmount()
     {
@@ -171,7 +171,7 @@ public class GarageTests
         Assert.Equal("25$", Play.Get<Text>("Money").text);
     }
 
-    // Job 17: a watched video pays 1000 and counts; a sixth today shows the limit panel; with no
+    // A watched video pays 1000 and counts; a sixth today shows the limit panel; with no
     // internet the internet panel shows; a new day resets the count.
     [Fact]
     public void RewardedVideoPaysUpToFiveADay()
@@ -208,7 +208,7 @@ public class GarageTests
         Assert.Equal(0, PlayerPrefs.GetInt("Limit"));
     }
 
-    // Job 18: the banners show while the level menu is open; going to a level and back, the
+    // The banners show while the level menu is open; going to a level and back, the
     // Garage's new ads object removes itself and the first one follows the new level menu.
     [Fact]
     public void BannersFollowTheLevelMenuAndOneAdsObjectLivesOn()
@@ -248,7 +248,7 @@ public class GarageTests
         Assert.True(Play.Obj("QueryWin").activeSelf);
     }
 
-    // Job 19: the preset's keys apply on entry; the controls set and save each setting.
+    // The preset's keys apply on entry; the controls set and save each setting.
     [Fact]
     public void SettingsApplyAndSaveTheirControls()
     {
@@ -282,7 +282,7 @@ public class GarageTests
             .Select(k => PlayerPrefs.GetInt("Game " + k)));
     }
 
-    // Job 20: the camera drifts up and down and to and fro within its bounds; the shown car's
+    // The camera drifts up and down and to and fro within its bounds; the shown car's
     // front wheels are turned.
     [Fact]
     public void CameraDriftsAndShowroomWheelsAreTurned()

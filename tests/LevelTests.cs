@@ -1,4 +1,4 @@
-// Jobs 21-37: the levels, reached from the Garage's level page as a player does.
+// The levels, reached from the Garage's level page as a player does.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Starts the game as example/ does and reaches its objects, for the job tests. The engine's state
+// Starts the game as example/ does and reaches its objects, for the tests. The engine's state
 // is global, so the tests run one at a time.
 using System;
 using UnityEngine;

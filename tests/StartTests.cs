@@ -1,4 +1,4 @@
-// The Start scene's jobs (1-4 of JOBS.md): first-start presets, the loading screen, the level menu
+// The Start scene: first-start presets, the loading screen, the level menu
 // and the menu pages, reached as a player reaches them.
 using System.Collections.Generic;
 using System.IO;
